@@ -583,7 +583,7 @@ public class bowl : MonoBehaviour
             }
             else if (pinscript.counttotal < 88 && frame == 10)
             {
-                aud.Pause();
+                aud4.Pause();
                 gameover.SetActive(true);
                 if (!_gameStatus)
                 {
@@ -856,8 +856,10 @@ public class bowl : MonoBehaviour
     public void retrytwoplay()
     {
         Application.LoadLevel(3);
-        frame = 1;
-        pinscript.counttotal = 0;
+        frame1 = 1;
+        frame2 = 1;
+        countplayer1 = 0;
+        countplayer2 = 0;
         aud.enabled = true;
         notpause = false;
         pinscript.count = 0;

@@ -1,0 +1,9 @@
+/// <summary>
+/// Values of the "playsound" PlayerPrefs key as bowl and guiscript read them. A missing key (0) is
+/// neither, so it leaves the sources as they are.
+/// </summary>
+public enum SoundStatus
+{
+    UNMUTE = 1,
+    MUTE = 2
+}
