@@ -109,7 +109,7 @@ public static class Program
         else BuildLevel(scene);
     }
 
-    static GameObject Show(string name, GameObject parent = null, bool shown = true)
+    static GameObject Create(string name, GameObject parent = null, bool shown = true)
     {
         var gameObject = new GameObject(name);
         gameObject.transform.SetParent(parent?.transform);
@@ -117,7 +117,7 @@ public static class Program
         return gameObject;
     }
 
-    static T Add<T>(string name, GameObject parent = null) where T : Component, new() => Show(name, parent).AddComponent<T>();
+    static T Add<T>(string name, GameObject parent = null) where T : Component, new() => Create(name, parent).AddComponent<T>();
 
     static AudioSource Music(string name)
     {
@@ -128,29 +128,29 @@ public static class Program
 
     static void BuildMenu()
     {
-        var menuObject = Show("menu");
+        var menuObject = Create("menu");
         var menu = menuObject.AddComponent<menusript>();
         var levels = menuObject.AddComponent<levelscript>();
-        menu.hud = Show("hud");
-        menu.mode = Show("mode");
-        menu.levelspanel = Show("levelspanel");
-        for (int i = 2; i <= 18; i++) typeof(levelscript).GetField("lock" + i).SetValue(levels, Show("lock" + i, menu.levelspanel));
-        menu.helppanel = Show("helppanel");
-        menu.highscorepanel = Show("highscorepanel");
+        menu.hud = Create("hud");
+        menu.mode = Create("mode");
+        menu.levelspanel = Create("levelspanel");
+        for (int i = 2; i <= 18; i++) typeof(levelscript).GetField("lock" + i).SetValue(levels, Create("lock" + i, menu.levelspanel));
+        menu.helppanel = Create("helppanel");
+        menu.highscorepanel = Create("highscorepanel");
         menu.highscore = Add<Text>("highscore", menu.highscorepanel);
-        menu.cross = Show("cross");
-        menu.quitepanel = Show("quitepanel", shown: false);
-        menu.bg2 = Show("bg2", shown: false);
-        menu.soundbutton = Show("soundbutton");
-        menu.mutebutton = Show("mutebutton");
-        typeof(menusript).GetField("LoadingPanel", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(menu, Show("LoadingPanel"));
+        menu.cross = Create("cross");
+        menu.quitepanel = Create("quitepanel", shown: false);
+        menu.bg2 = Create("bg2", shown: false);
+        menu.soundbutton = Create("soundbutton");
+        menu.mutebutton = Create("mutebutton");
+        typeof(menusript).GetField("LoadingPanel", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(menu, Create("LoadingPanel"));
         menu.audio1 = Music("audio1");
     }
 
     static void BuildLevel(string scene)
     {
         // The ball comes first, so that bowl.Start sets the mode and level before the others read them.
-        var ball = Show("ball");
+        var ball = Create("ball");
         ball.tag = "Player";
         ball.layer = LayerMask.NameToLayer("stop");
         ball.AddComponent<Renderer>();
@@ -159,13 +159,13 @@ public static class Program
         var ballScript = ball.AddComponent<bowl>();
         for (int i = 1; i <= 10; i++)
         {
-            var pin = Show("pin" + i);
+            var pin = Create("pin" + i);
             pin.tag = "pin";
             pin.AddComponent<BoxCollider>();
         }
         var pit = Add<pinscript>("pit");
         pit.player1 = ball;
-        Show("shield").tag = "shield";
+        Create("shield").tag = "shield";
         Add<removethrow>("return").playerscript = ball;
         Add<faster>("speedpad").playerr = ball;
         var camtrigger = Add<changecam>("camtrigger");
@@ -173,8 +173,8 @@ public static class Program
         camtrigger.cam2 = Add<Camera>("cam2").gameObject;
         var gui = Add<guiscript>("gui");
         gui.player = ball;
-        var hud = ballScript.hud1 = gui.hud2 = Show("hud");
-        gui.pausebutton = Show("pausebutton", hud);
+        var hud = ballScript.hud1 = gui.hud2 = Create("hud");
+        gui.pausebutton = Create("pausebutton", hud);
         pit.throw1 = Add<Text>("throw1", hud);
         pit.throw2 = Add<Text>("throw2", hud);
         pit.total = Add<Text>("total", hud);
@@ -184,14 +184,14 @@ public static class Program
         ballScript.player1text = Add<Text>("player1text", hud);
         gui.levelnum = Add<Text>("levelnum", hud);
         gui.leveltext = Add<Text>("leveltext", hud);
-        gui.pausepanel = Show("pausepanel");
-        gui.loading = Show("loading");
-        ballScript.levelcomplete = Show("levelcomplete", shown: false);
+        gui.pausepanel = Create("pausepanel");
+        gui.loading = Create("loading");
+        ballScript.levelcomplete = Create("levelcomplete", shown: false);
         ballScript.countcomplete = Add<Text>("countcomplete", ballScript.levelcomplete);
-        ballScript.gameover = Show("gameover", shown: false);
+        ballScript.gameover = Create("gameover", shown: false);
         ballScript.countover = Add<Text>("countover", ballScript.gameover);
-        ballScript.playeronewin = Show("playeronewin", shown: false);
-        ballScript.playertwowin = Show("playertwowin", shown: false);
+        ballScript.playeronewin = Create("playeronewin", shown: false);
+        ballScript.playertwowin = Create("playertwowin", shown: false);
         ballScript.aud = Add<AudioSource>("aud", ball);
         ballScript.aud4 = gui.a = Music("music");
         ballScript.throwsound = new AudioClip { name = "throwsound" };
@@ -199,8 +199,8 @@ public static class Program
         if (scene == "level3")
         {
             var change = Add<playerchange>("playerchange");
-            change.player = Show("player");
-            change.opponent = Show("opponent");
+            change.player = Create("player");
+            change.opponent = Create("opponent");
         }
     }
 }
