@@ -61,8 +61,8 @@ public static class Program
                 return true;
             case "pins" when words.Length == 2 && int.TryParse(words[1], out var n):
                 var pit = Engine.objects.Find(g => g.name == "pit");
-                foreach (var pin in Engine.objects.Where(g => g.tag == "pin" && g.GetComponent<BoxCollider>().enabled).Take(n).ToList())
-                    pit?.SendMessage("OnTriggerEnter", pin.GetComponent<BoxCollider>());
+                foreach (var pin in Engine.All<BoxCollider>().Where(c => c.gameObject.tag == "pin" && c.enabled).Take(n).ToList())
+                    pit?.SendMessage("OnTriggerEnter", pin);
                 Engine.Frame(Step);
                 return true;
             case "hit" when words.Length == 2:
@@ -91,13 +91,11 @@ public static class Program
         // A scene that was just loaded is shown as its first Update leaves it.
         if (Engine.loadedAt == Engine.frame) Engine.Frame(Step);
         output.WriteLine($"== {Application.loadedLevelName}, time x{Time.timeScale.ToString(CultureInfo.InvariantCulture)}");
-        var shown = Engine.objects.Where(g => g.activeInHierarchy).ToList();
-        output.WriteLine("shown: " + string.Join(" ", shown.Select(g => g.name)));
-        foreach (var text in shown.Select(g => g.GetComponent<Text>()).Where(t => t != null))
+        output.WriteLine("shown: " + string.Join(" ", Engine.objects.Where(g => g.activeInHierarchy).Select(g => g.name)));
+        foreach (var text in Engine.All<Text>().Where(t => t.gameObject.activeInHierarchy))
             output.WriteLine($"{text.gameObject.name}: {string.Join(" ", text.text.Split('\n').Select(l => l.Trim()))}");
-        var sounds = Engine.objects.Select(g => g.GetComponent<AudioSource>()).Where(a => a != null);
-        output.WriteLine("sound: " + string.Join(", ", sounds.Select(a => a.gameObject.name + " " + (a.enabled ? a.state : "off"))));
-        var body = Engine.objects.Select(g => g.GetComponent<Rigidbody>()).FirstOrDefault(r => r != null);
+        output.WriteLine("sound: " + string.Join(", ", Engine.All<AudioSource>().Select(a => a.gameObject.name + " " + (a.enabled ? a.state : "off"))));
+        var body = Engine.All<Rigidbody>().FirstOrDefault();
         if (body != null) output.WriteLine("ball velocity: " + body.velocity);
         foreach (var said in Engine.said) output.WriteLine(said);
         Engine.said.Clear();

@@ -24,6 +24,9 @@ namespace UnityEngine
         internal static float time;
         internal static bool quit;
 
+        /// <summary>The first component of the type on each object of the scene that has one.</summary>
+        internal static IEnumerable<T> All<T>() where T : Component => objects.Select(g => g.GetComponent<T>()).Where(c => c != null);
+
         /// <summary>Drops the scene's objects and Invokes, builds the scene and starts its scripts in the order they were added.</summary>
         internal static void Load(int index)
         {
@@ -235,15 +238,14 @@ namespace UnityEngine
         /// <summary>Hits the collider of the first shown object whose layer is in the mask; the ray itself is not traced.</summary>
         public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance, int layerMask)
         {
-            var target = Engine.objects.FirstOrDefault(g => g.activeInHierarchy && (layerMask & 1 << g.layer) != 0 && g.GetComponent<Collider>() != null);
-            hitInfo = new RaycastHit { collider = target?.GetComponent<Collider>() };
-            return target != null;
+            hitInfo = new RaycastHit { collider = Engine.All<Collider>().FirstOrDefault(c => c.gameObject.activeInHierarchy && (layerMask & 1 << c.gameObject.layer) != 0) };
+            return hitInfo.collider != null;
         }
     }
 
     public class Camera : Behaviour
     {
-        public static Camera main => Engine.objects.Where(g => g.activeInHierarchy).Select(g => g.GetComponent<Camera>()).FirstOrDefault(c => c != null);
+        public static Camera main => Engine.All<Camera>().FirstOrDefault(c => c.gameObject.activeInHierarchy);
         public float nearClipPlane = 0.3f;
         public Ray ScreenPointToRay(Vector3 position) => new Ray();
         /// <summary>A fixed mapping: a hundred screen pixels to a world unit, z kept.</summary>
