@@ -647,8 +647,8 @@ public class bowl : MonoBehaviour
             }
         }
         // Two-player result is checked after player two's tenth frame pushes frame2 to 11. A tie
-        // shows neither win panel.
-        if (tournamentplayer1 && frame2 == 11)
+        // plays on, a frame each, until one player leads after player two's frame.
+        if (tournamentplayer1 && frame2 >= 11)
         {
             if (countplayer1 > countplayer2)
             {
@@ -808,8 +808,8 @@ public class bowl : MonoBehaviour
                     dir.z = 0.15f;
                     GetComponent<Rigidbody>().AddForce(dir * speed, ForceMode.Impulse);
                     GetComponent<Rigidbody>().AddTorque(100, 0, 0);
-                    // Set after the first throw so further releases in this scene do nothing; the
-                    // second throw comes from the next scene load, where Start clears it.
+                    // Set after each throw so further releases do nothing until the ball comes
+                    // back: removethrow clears it for the second throw, Start for the next frame.
                     thrown = true;
                 }
             }

@@ -18,7 +18,7 @@ public class guiscript : MonoBehaviour
     bool ispause;
     /// <summary>
     /// Seconds the loading screen stays up; once it reaches zero, the HUD and ball input are
-    /// re-enabled on every later frame.
+    /// re-enabled, once.
     /// </summary>
     float timer = 3;
     bool isload;
@@ -185,7 +185,7 @@ public class guiscript : MonoBehaviour
             resumee();
         }
         timer -= Time.deltaTime;
-        if (timer <= 0)
+        if (timer <= 0 && isload)
         {
             loading.SetActive(false);
             isload = false;

@@ -182,6 +182,7 @@ public class menusript : MonoBehaviour {
 		quitepanel.SetActive(false);
 		isquite=false;
 		bg2.SetActive(false);
+		audio1.Play();
 	}
 	public void twoplayer()
 	{

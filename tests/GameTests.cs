@@ -195,12 +195,10 @@ public class GameTests
         }
         var playerOneWins = Then("wait 1");
         var retried = Then("click retrytwoplay");
-        for (int i = 0; i < 10; i++)
-        {
-            Then(Frame(1, 1));
-            Then(Strike);
-        }
-        var playerTwoWins = Then("wait 1");
+        for (int i = 0; i < 10; i++) Then(Strike.Concat(Strike).ToArray());
+        var tie = Then("wait 1");
+        Then(Frame(1, 1));
+        var playerTwoWins = Then(Strike.Append("wait 1").ToArray());
         var s = Play();
         Assert.StartsWith("level2,", s[first]);
         Assert.Equal("Player One", Line(s[first], "player1text"));
@@ -217,6 +215,8 @@ public class GameTests
         Assert.Equal("1", Line(s[retried], "frame"));
         Assert.Equal("0", Line(s[retried], "playeronescore"));
         Assert.Equal("0", Line(s[retried], "playertwoscore"));
+        Assert.False(Shows(s[tie], "playeronewin") || Shows(s[tie], "playertwowin"));
+        Assert.Equal("11", Line(s[tie], "frame"));
         Assert.True(Shows(s[playerTwoWins], "playertwowin") && !Shows(s[playerTwoWins], "playeronewin"));
     }
 
@@ -225,6 +225,7 @@ public class GameTests
     {
         var loading = Then(Level("levelone").SkipLast(1).Append("escape").ToArray());
         var paused = Then("wait 3.1", "escape");
+        var stillPaused = Then("wait 1", "swipe 500 520");
         var resumed = Then("escape");
         var clickedPause = Then("click pausee");
         var clickedResume = Then("click resumee");
@@ -236,6 +237,8 @@ public class GameTests
         Assert.StartsWith("level1, time x0", s[paused]);
         Assert.Contains("ad: UnityAddAndHeyzapp", s[paused]);
         Assert.Equal("aud off, music paused", Line(s[paused], "sound"));
+        Assert.True(Shows(s[stillPaused], "pausepanel") && !Shows(s[stillPaused], "hud"));
+        Assert.Equal("(0, 0, 0)", Line(s[stillPaused], "ball velocity"));
         Assert.False(Shows(s[resumed], "pausepanel"));
         Assert.StartsWith("level1, time x1", s[resumed]);
         Assert.Equal("aud stopped, music playing", Line(s[resumed], "sound"));
