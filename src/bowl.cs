@@ -22,7 +22,7 @@ public class bowl : MonoBehaviour
     public AudioClip throwsound;
     public AudioClip pinsound;
     RaycastHit hit;
-    private int w;
+    private int stopmask;
     public bool thrown;
     public Renderer rend;
     public int level;
@@ -34,7 +34,7 @@ public class bowl : MonoBehaviour
     public GameObject gameover;
     public GameObject hud1;
     /// <summary>
-    /// Unused in the shown code.
+    /// Unused.
     /// </summary>
     static int i = 2;
     /// <summary>
@@ -96,7 +96,7 @@ public class bowl : MonoBehaviour
         thrown = false;
         checkthrow = 0;
         // Only colliders on the "stop" layer can be picked up by the click raycast.
-        w = LayerMask.GetMask("stop");
+        stopmask = LayerMask.GetMask("stop");
         // Level comes from a static set on the level selection screen; loadnext raises it by one
         // before reloading.
         level = levelscript.levelselected;
@@ -680,7 +680,7 @@ public class bowl : MonoBehaviour
 
             Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
 
-            if (Physics.Raycast(ray, out hit, Mathf.Infinity, w))
+            if (Physics.Raycast(ray, out hit, Mathf.Infinity, stopmask))
             {
 
                 // The throw sound plays only when the hit object is tagged "Player" and time runs
