@@ -59,7 +59,7 @@ public class menusript : MonoBehaviour {
 		print("soundplay" + soundplay);
 		// "playsound" is 2 for muted and 0 for sound on; any other value leaves the current state
 		// as it is.
-		if(PlayerPrefs.GetInt("playsound")==2)
+		if(PlayerPrefs.GetInt("playsound")==(int)SoundStatus.MUTE)
 		{
 			audio1.enabled=false;
 			soundbutton.SetActive(false);
@@ -158,7 +158,7 @@ public class menusript : MonoBehaviour {
 	{
 		
 
-		PlayerPrefs.SetInt("playsound", 2);
+		PlayerPrefs.SetInt("playsound", (int)SoundStatus.MUTE);
 		
 	}
 	public void playsoundd()
